@@ -1,0 +1,71 @@
+using PropRobo2Analyzer;
+
+namespace Robo2DB
+{
+  /// <summary>
+  /// One AnalysisROIs row per ROI. Area is double to match the column type set by the 1 to 2
+  /// upgrade.
+  /// </summary>
+  public class AnalysisROIsTable
+  {
+    public int RecordingID;
+    public string PlateGuid;
+    public string PlateID;
+    public int WellID;
+    public int WellRecordingID;
+
+    public int RoiIndex;
+    public int AnalysisCursorLeft;
+    public int AnalysisCursorRight;
+    public double Area;
+    public int Minimum;
+    public int PosMinimum;
+    public int Maximum;
+    public int PosMaximum;
+    public int Average;
+
+    public int Valve;
+    public int GilsonSlot;
+    public int GilsonTube;
+
+    public int ClampCurrent;
+    public int ClampVoltage;
+
+    public bool Enabled;
+
+    /// <summary>
+    /// ClampCurrent stores Conc1 times 1000, truncated to int, so Conc1 0.0125 gives 12. Large
+    /// values overflow int.
+    /// </summary>
+    public static AnalysisROIsTable CreateAnalysisROIData(AppliedCompoundsTable compTable, ROIresult roiResult, int roiIndex)
+    {
+      return new AnalysisROIsTable
+               {
+                 RecordingID = compTable.RecordingID,
+                 PlateGuid = compTable.PlateGuid,
+                 PlateID = compTable.PlateID,
+                 WellID = compTable.WellID,
+                 WellRecordingID = compTable.WellRecordingID,
+
+                 RoiIndex = roiIndex,
+                 AnalysisCursorLeft = (int)roiResult.X1,
+                 AnalysisCursorRight = (int)roiResult.X2,
+                 Area = (double)roiResult.Area,
+                 Minimum = roiResult.Minimum,
+                 PosMinimum = roiResult.PosMinimum,
+                 Maximum = roiResult.Maximum,
+                 PosMaximum = roiResult.PosMaximum,
+                 Average = roiResult.Average,
+
+                 Valve = compTable.Valve,
+                 GilsonSlot = compTable.GilsonSlot,
+                 GilsonTube = compTable.GilsonTube,
+
+                 ClampCurrent = (int) (compTable.Conc1 * 1000.0M),
+                 ClampVoltage = 0,
+
+                 Enabled = true,
+               };
+    }
+  }
+}
