@@ -6,33 +6,8 @@ namespace Robo2DB
   /// One AnalysisROIs row per ROI. Area is double to match the column type set by the 1 to 2
   /// upgrade.
   /// </summary>
-  public class AnalysisROIsTable
+  public partial class AnalysisROIsTable
   {
-    public int RecordingID;
-    public string PlateGuid;
-    public string PlateID;
-    public int WellID;
-    public int WellRecordingID;
-
-    public int RoiIndex;
-    public int AnalysisCursorLeft;
-    public int AnalysisCursorRight;
-    public double Area;
-    public int Minimum;
-    public int PosMinimum;
-    public int Maximum;
-    public int PosMaximum;
-    public int Average;
-
-    public int Valve;
-    public int GilsonSlot;
-    public int GilsonTube;
-
-    public int ClampCurrent;
-    public int ClampVoltage;
-
-    public bool Enabled;
-
     /// <summary>
     /// ClampCurrent stores Conc1 times 1000, truncated to int, so Conc1 0.0125 gives 12. Large
     /// values overflow int.

@@ -3,7 +3,7 @@ using RoboTools;
 
 namespace Robo2DB
 {
-    public class AnalysisROIsTable
+    public partial class AnalysisROIsTable
     {
         public int  RecordingID;
         public string PlateGuid;

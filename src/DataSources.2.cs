@@ -10,6 +10,8 @@ namespace Robo2DB
     /// <summary>
     /// One row per recording, holding plate, well position, type, sample rates, leak subtraction
     /// and IV curve data.
+    /// Field bag for one PlateRecordings row. The insert takes these values in the table's column
+    /// order, which differs from the order declared here.
     /// </summary>
     public class PlateRecordingsTable
     {
@@ -73,6 +75,9 @@ namespace Robo2DB
         public bool Enabled;
         public bool Canceled;
 
+        /// <summary>
+        /// These columns exist only from schema version 2 on.
+        /// </summary>
         public int DCOffset_UC;
         public int DCOffset_UV;
 

@@ -70,7 +70,7 @@ namespace Robo2DB
     /// One row per applied compound source for a recording, either a valve or a rack slot and tube;
     /// the unused source keeps its INVALID id.
     /// </summary>
-    public class AppliedCompoundsTable
+    public partial class AppliedCompoundsTable
     {
         public int RecordingID { get; private set; }
 
