@@ -76,7 +76,14 @@ namespace System.Data.OleDb
 
     public override void Close() => Inner.Close();
 
-    public new OleDbTransaction BeginTransaction() => (OleDbTransaction)BeginDbTransaction(IsolationLevel.Unspecified);
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing)
+      {
+        Inner.Dispose();
+      }
+      base.Dispose(disposing);
+    }
 
     protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
     {
@@ -170,10 +177,6 @@ namespace System.Data.OleDb
       RegexOptions.IgnoreCase);
 
     private readonly OleDbParameterCollection parameters = new OleDbParameterCollection();
-
-    public OleDbCommand()
-    {
-    }
 
     public OleDbCommand(string cmdText, OleDbConnection connection)
     {
