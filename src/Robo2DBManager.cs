@@ -198,7 +198,7 @@ namespace Robo2DB
     /// </summary>
     internal void PerformUpdateActions_1_2(string databaseFile)
     {
-      OleDbConnection acquisitionCon = new OleDbConnection("Provider=Microsoft.ACE.OLEDB.12.0; Data Source = " + databaseFile);
+      using OleDbConnection acquisitionCon = new OleDbConnection("Provider=Microsoft.ACE.OLEDB.12.0; Data Source = " + databaseFile);
       acquisitionCon.Open();
 
       string sqlStatement = "alter table PlateRecordings add column DCOffset_UC Int";

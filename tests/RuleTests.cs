@@ -1,6 +1,8 @@
 using System;
 using System.Data;
 using System.Data.OleDb;
+using System.IO;
+using System.Linq;
 using PropRobo2Analyzer;
 using RoboPropDll;
 using Roboocyte2Tools.LiquidSetup;
@@ -56,6 +58,7 @@ namespace Robo2DB.Tests
       using TestDatabase db = new TestDatabase();
 
       Assert.Contains("duplicate column", Assert.Throws<OleDbException>(() => db.Manager.PerformUpdateActions_1_2(db.File)).Message);
+      Assert.DoesNotContain(db.File, Directory.GetFiles("/proc/self/fd").Select(fd => new FileInfo(fd).LinkTarget));
     }
 
     [Fact]
