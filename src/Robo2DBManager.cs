@@ -133,16 +133,16 @@ namespace Robo2DB
     /// </summary>
     public bool PlateInDatabase(string plateGuid, out string plateID)
     {
-      var c = from plates in roboDBDataset.Tables["Plates"].AsEnumerable()
-              where plates.Field<string>("PlateGUID") == plateGuid
-              select new {PlateGuidField = plates.Field<string>("PlateGUID"), plateIDField = plates.Field<string>("PlateID") };
+      var matches = from plate in roboDBDataset.Tables["Plates"].AsEnumerable()
+                    where plate.Field<string>("PlateGUID") == plateGuid
+                    select new {PlateGuidField = plate.Field<string>("PlateGUID"), plateIDField = plate.Field<string>("PlateID") };
 
       plateID = string.Empty;
       // With several matching rows, the loop leaves the PlateID of the last one. With no match,
       // plateID stays empty.
-      if (c.Count() > 0)
+      if (matches.Count() > 0)
       {
-        foreach (var match in c)
+        foreach (var match in matches)
         {
           plateID = match.plateIDField;
         }
@@ -170,9 +170,8 @@ namespace Robo2DB
       
       // Max throws InvalidOperationException when VersionHistory has no rows. It also throws if
       // any DatabaseVersion is DBNull.
-      int max = (from vi in roboDBDataset.Tables["VersionHistory"].AsEnumerable()
-                 select vi.Field<int>("DatabaseVersion")).Max();
-      return max;
+      return (from vi in roboDBDataset.Tables["VersionHistory"].AsEnumerable()
+              select vi.Field<int>("DatabaseVersion")).Max();
     }
 
     public string GetLatestDBVersionString()
@@ -234,19 +233,19 @@ namespace Robo2DB
     {
       int rows = data.RoboInjectPlateDS.Tables["PlateInfo"].Rows[0].Field<int>("Rows");
       int cols = data.RoboInjectPlateDS.Tables["PlateInfo"].Rows[0].Field<int>("Columns");
-      DateTime t = data.RoboInjectPlateDS.Tables["PlateInfo"].Rows[0].Field<DateTime>("PlateDate");
-      string version = data.RoboInjectPlateDS.Tables["PlateInfo"].Rows[0].Field<string>("RoboInjectVersion");
+      DateTime plateDate = data.RoboInjectPlateDS.Tables["PlateInfo"].Rows[0].Field<DateTime>("PlateDate");
+      string roboInjectVersion = data.RoboInjectPlateDS.Tables["PlateInfo"].Rows[0].Field<string>("RoboInjectVersion");
 
       roboDBTam.PlatesTableAdapter.Insert(plateID,
                                           data.RoboInjectPlateDS.Tables["PlateInfo"].Rows[0].Field<string>("PlateType"),
                                           rows,
                                           cols,
-                                          t,
+                                          plateDate,
                                           data.RoboInjectPlateDS.Tables["PlateInfo"].Rows[0].Field<string>("Comment"),
                                           plateGuid,
                                           fileName,
                                           DateTime.Now,
-                                          version,
+                                          roboInjectVersion,
                                           programVersion,
                                           data.RoboInjectPlateDS.Tables["PlateInfo"].Rows[0].Field<int>("RoboInjectManual"),
                                           data.RoboInjectPlateDS.Tables["PlateInfo"].Rows[0].Field<string>("CultureName"),
@@ -260,31 +259,31 @@ namespace Robo2DB
       // Reloads Plates so that PlateInDatabase sees the new plate.
       roboDBTam.PlatesTableAdapter.Fill(roboDBDataset.Plates);
 
-      foreach (DataRow service in data.RoboInjectPlateDS.Tables["Samples"].Rows)
+      foreach (DataRow sample in data.RoboInjectPlateDS.Tables["Samples"].Rows)
       {
-        string sampleType = service.Field<string>("SampleType");
+        string sampleType = sample.Field<string>("SampleType");
         // SampleType must be the name of an enSampleType member. Any other name makes Enum.Parse
         // throw, after the plate row has already been inserted.
-        int sampleID = (int)System.Enum.Parse(typeof(enSampleType), sampleType);
+        int sampleTypeNumber = (int)System.Enum.Parse(typeof(enSampleType), sampleType);
 
         roboDBTam.SampleTableAdapter.Insert(plateGuid, plateID,
-                                            service.Field<int>("SampleID"),
-                                            service.Field<string>("UserID"),
-                                            service.Field<string>("SampleName"),
-                                            sampleID,
+                                            sample.Field<int>("SampleID"),
+                                            sample.Field<string>("UserID"),
+                                            sample.Field<string>("SampleName"),
+                                            sampleTypeNumber,
                                             sampleType,
-                                            service.Field<string>("Concentration"));
+                                            sample.Field<string>("Concentration"));
       }
       roboDBTam.SampleTableAdapter.Update(roboDBDataset);
 
-      foreach (DataRow service in data.RoboInjectPlateDS.Tables["Wells"].Rows)
+      foreach (DataRow well in data.RoboInjectPlateDS.Tables["Wells"].Rows)
       {
         roboDBTam.WellsTableAdapter.Insert(plateGuid, plateID,
-                                            service.Field<int>("WellID"),
-                                            service.Field<string>("WellName"),
-                                            service.Field<bool>("Recorded"),
+                                            well.Field<int>("WellID"),
+                                            well.Field<string>("WellName"),
+                                            well.Field<bool>("Recorded"),
                                             false,
-                                            service.Field<bool>("IsVoid"));
+                                            well.Field<bool>("IsVoid"));
       }
       roboDBTam.WellsTableAdapter.Update(roboDBDataset);
 
@@ -292,10 +291,10 @@ namespace Robo2DB
       // again afterwards.
       Dictionary<int,InjectedSamples> injSamplesDict = new Dictionary<int,InjectedSamples>();
       // get all injected samples per well
-      foreach (DataRow service in data.RoboInjectPlateDS.Tables["WellSampleInfos"].Rows)
+      foreach (DataRow sampleInfo in data.RoboInjectPlateDS.Tables["WellSampleInfos"].Rows)
       {
-        int wellID = service.Field<int>("WellID");
-        int sampleID = service.Field<int>("SampleID");
+        int wellID = sampleInfo.Field<int>("WellID");
+        int sampleID = sampleInfo.Field<int>("SampleID");
 
         if (!injSamplesDict.ContainsKey(wellID))
         {
@@ -318,24 +317,24 @@ namespace Robo2DB
 
 
       
-      foreach (DataRow service in data.RoboInjectPlateDS.Tables["WellSampleInfos"].Rows)
+      foreach (DataRow sampleInfo in data.RoboInjectPlateDS.Tables["WellSampleInfos"].Rows)
       {
         roboDBTam.SampleInfosTableAdapter.Insert(plateGuid, plateID,
-                                                 service.Field<int>("WellID"),
-                                                 service.Field<int>("SampleID"),
-                                                 service.Field<bool>("Injected"),
-                                                 service.Field<DateTime>("InjectionDate"),
-                                                 service.Field<int>("MountImpalementPos"),
-                                                 service.Field<int>("MountImpalementVelocity"),
-                                                 service.Field<int>("WaitAfterImpalement"),
-                                                 service.Field<int>("MountInjectionPos"),
-                                                 service.Field<int>("MountInjectionVelocity"),
-                                                 service.Field<double>("InjectVolume"),
-                                                 service.Field<int>("InjectVelocity"),
-                                                 service.Field<int>("InjectPrePause"),
-                                                 service.Field<int>("InjectPostPause"),
-                                                 service.Field<int>("InjectionType"),
-                                                 service.Field<string>("InjectionTypeString"));
+                                                 sampleInfo.Field<int>("WellID"),
+                                                 sampleInfo.Field<int>("SampleID"),
+                                                 sampleInfo.Field<bool>("Injected"),
+                                                 sampleInfo.Field<DateTime>("InjectionDate"),
+                                                 sampleInfo.Field<int>("MountImpalementPos"),
+                                                 sampleInfo.Field<int>("MountImpalementVelocity"),
+                                                 sampleInfo.Field<int>("WaitAfterImpalement"),
+                                                 sampleInfo.Field<int>("MountInjectionPos"),
+                                                 sampleInfo.Field<int>("MountInjectionVelocity"),
+                                                 sampleInfo.Field<double>("InjectVolume"),
+                                                 sampleInfo.Field<int>("InjectVelocity"),
+                                                 sampleInfo.Field<int>("InjectPrePause"),
+                                                 sampleInfo.Field<int>("InjectPostPause"),
+                                                 sampleInfo.Field<int>("InjectionType"),
+                                                 sampleInfo.Field<string>("InjectionTypeString"));
       }
       roboDBTam.SampleInfosTableAdapter.Update(roboDBDataset);
     }
@@ -439,20 +438,19 @@ namespace Robo2DB
   {
     public static List<DBPlateInfo> GetPlateInfo(Roboocyte2DataSet ds)
     {
-       var platesInfo = from pInfos in ds.Tables["Plates"].AsEnumerable()
+       var platesInfo = from plate in ds.Tables["Plates"].AsEnumerable()
                              select new DBPlateInfo
                                       {
-                                        PlateID = pInfos.Field<string>("PlateID"),
-                                        PlateType = pInfos.Field<string>("PlateType"),
-                                        PlateDate = pInfos.Field<DateTime>("PlateDate"),
-                                        FileName = pInfos.Field<string>("FileName"),
-                                        Comment = pInfos.Field<string>("Comment"),
-                                        R2Version = pInfos.Field<string>("Roboocyte2Version"),
-                                        PlateGuid = pInfos.Field<string>("PlateGuid"),
+                                        PlateID = plate.Field<string>("PlateID"),
+                                        PlateType = plate.Field<string>("PlateType"),
+                                        PlateDate = plate.Field<DateTime>("PlateDate"),
+                                        FileName = plate.Field<string>("FileName"),
+                                        Comment = plate.Field<string>("Comment"),
+                                        R2Version = plate.Field<string>("Roboocyte2Version"),
+                                        PlateGuid = plate.Field<string>("PlateGuid"),
                                       };
 
-      List<DBPlateInfo> p = platesInfo.ToList();
-      return p;
+      return platesInfo.ToList();
     }
 
   }
