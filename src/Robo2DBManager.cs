@@ -40,7 +40,7 @@ namespace Robo2DB
     {
       CurrentDatabase = dbFileName;
 
-      string connString = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=";
+      string connString = "Provider=" + OleDBProvider + ";Data Source=";
       connString += dbFileName;
       OleDbConnection acquisitionCon = new OleDbConnection(connString);
       // One connection is shared by every adapter below. Each adapter opens and closes it per
@@ -155,7 +155,7 @@ namespace Robo2DB
 
     public int GetLatestDBVersion(string dbFileName)
     {
-      string connString = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=";
+      string connString = "Provider=" + OleDBProvider + ";Data Source=";
       // A non-empty CurrentDatabase wins over the argument, so the argument only counts before
       // InitDatabase has run.
       if (CurrentDatabase != "")
@@ -197,7 +197,7 @@ namespace Robo2DB
     /// </summary>
     internal void PerformUpdateActions_1_2(string databaseFile)
     {
-      using OleDbConnection acquisitionCon = new OleDbConnection("Provider=Microsoft.ACE.OLEDB.12.0; Data Source = " + databaseFile);
+      using OleDbConnection acquisitionCon = new OleDbConnection("Provider=" + OleDBProvider + "; Data Source = " + databaseFile);
       acquisitionCon.Open();
 
       string sqlStatement = "alter table PlateRecordings add column DCOffset_UC Int";
