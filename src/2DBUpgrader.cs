@@ -38,9 +38,9 @@ namespace Robo2DB
             dbVersionInfos = new List<DBVersionInfoTableRow>();
         }
 
-        internal void Add(DBVersionInfoTableRow dbvtr)
+        internal void Add(DBVersionInfoTableRow row)
         {
-            dbVersionInfos.Add(dbvtr);
+            dbVersionInfos.Add(row);
         }
 
         internal void Clear()
@@ -153,68 +153,68 @@ namespace Robo2DB
         /// </summary>
         public DBUpdateResult PerformDBUpdate(string dbFile, Robo2DBManager dbMan, string productVersion)
         {
-            DBUpdateResult dbur = new DBUpdateResult();
+            DBUpdateResult result = new DBUpdateResult();
             try
             {
-                int dbVersionN = 0;
+                int latestDBVersion = 0;
 
                 int dbVersion = dbMan.GetLatestDBVersion(dbFile);
-                DBCheckState updateNecessary = dbVersionUpdateTable.IsDBUpdateNecessary(dbVersion, productVersion);
+                DBCheckState checkState = dbVersionUpdateTable.IsDBUpdateNecessary(dbVersion, productVersion);
 
-                switch (updateNecessary)
+                switch (checkState)
                 {
                     case DBCheckState.DBError:
                         {
-                            dbur.SetProperties(false, "Failed to update database\nReason: Version information not found", DBCheckState.DBError);
+                            result.SetProperties(false, "Failed to update database\nReason: Version information not found", DBCheckState.DBError);
                             break;
                         }
                     case DBCheckState.DBNewer:
                         {
                             // The message shows the database's own version next to the newest
                             // version this build knows.
-                            dbVersionN = dbVersionUpdateTable.GetLatestDBVersion();
+                            latestDBVersion = dbVersionUpdateTable.GetLatestDBVersion();
                             string message = String.Format(@"The currently running Roboocyte2 version does not support the database because the version found (version {0}) is not " +
-                                "compatible with the current version ({1})", dbVersion, dbVersionN);
-                            dbur.SetProperties(false, message, DBCheckState.DBNewer);
+                                "compatible with the current version ({1})", dbVersion, latestDBVersion);
+                            result.SetProperties(false, message, DBCheckState.DBNewer);
 
                             break;
                         }
 
                     case DBCheckState.DBOlder:
                         {
-                            dbVersionN = dbVersionUpdateTable.GetLatestDBVersion();
+                            latestDBVersion = dbVersionUpdateTable.GetLatestDBVersion();
                             // The history row gets the latest known version and its date, not the
                             // product version range.
-                            DBVersionInfo dvinfo = new DBVersionInfo(dbVersionN, dbVersionUpdateTable.GetLatestDBVersionDate(), 
-                                "Update from " + dbVersion.ToString() + " to " + dbVersionN.ToString(), string.Empty,  productVersion);
+                            DBVersionInfo versionInfo = new DBVersionInfo(latestDBVersion, dbVersionUpdateTable.GetLatestDBVersionDate(), 
+                                "Update from " + dbVersion.ToString() + " to " + latestDBVersion.ToString(), string.Empty,  productVersion);
                             // The update actions run before the history entry is written. If they
                             // throw, no history row claims the upgrade happened.
                             dbMan.PerformUpdateActions_1_2(dbFile);
-                            dbMan.AddVersionHistoryToDatabase(dvinfo);
-                            dbur.SetProperties(true, "Update OK", DBCheckState.DBOlder);
+                            dbMan.AddVersionHistoryToDatabase(versionInfo);
+                            result.SetProperties(true, "Update OK", DBCheckState.DBOlder);
                             break;
                         }
                     case DBCheckState.DBOK:
                         {
-                            dbur.SetProperties(true, "OK", DBCheckState.DBOK);
+                            result.SetProperties(true, "OK", DBCheckState.DBOK);
                             break;
                         }
                     default:
                         {
-                            dbur.SetProperties(false, "Unknow reason", DBCheckState.DBError);
+                            result.SetProperties(false, "Unknow reason", DBCheckState.DBError);
                             break;
                         }
                 }
             }
             catch (System.Data.OleDb.OleDbException oex)
             {
-                dbur.SetProperties(false, "Error loading database tables: " + oex.Message + "\nDatabase: " + dbFile, DBCheckState.OleDBError);
+                result.SetProperties(false, "Error loading database tables: " + oex.Message + "\nDatabase: " + dbFile, DBCheckState.OleDBError);
             }
             catch (Exception ex)
             {
-                dbur.SetProperties(false, "Failed to initialize database.\nReason: " + ex.Message + "\nDatabase: " + dbFile, DBCheckState.OleDBError);
+                result.SetProperties(false, "Failed to initialize database.\nReason: " + ex.Message + "\nDatabase: " + dbFile, DBCheckState.OleDBError);
             }
-            return dbur;
+            return result;
 
         }
     }
