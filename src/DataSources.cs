@@ -246,7 +246,7 @@ namespace Robo2DB
                 entry.GilsonTimestamp = li.Timestamp;
 
                 // if we have a valve configuration, get the info for the wells first...
-                List<CompoundInfo> liqui = null;
+                List<CompoundInfo> compounds = null;
 
                 string buffer = string.Empty;
 
@@ -260,7 +260,7 @@ namespace Robo2DB
                     // buffer name.
                     if (valveInfo != null)
                     {
-                        liqui = valveInfo.Compounds;
+                        compounds = valveInfo.Compounds;
                         buffer = valveInfo.BufferName;
                     }
                     entry.LiquidConfiguration = valveConfiguration.Name;
@@ -279,7 +279,7 @@ namespace Robo2DB
                     {
                         WellCompoundInfo wellInfo = rackInfo.GetConfigurationForWellNumber(entry.GilsonTube);
 
-                        liqui = wellInfo.Compounds;
+                        compounds = wellInfo.Compounds;
                         buffer = wellInfo.BufferName;
 
                         entry.GilsonRackName = rackInfo.RackName;
@@ -298,19 +298,19 @@ namespace Robo2DB
                 entry.BufferName = buffer;
 
                 // fetch the configuration...
-                if (liqui != null)
+                if (compounds != null)
                 {
-                    entry.CompoundName1 = liqui[0].CompoundName;
-                    entry.Conc1 = liqui[0].Concentration;
-                        entry.ConcUnit1 = ConcentrationUnitUtilities.GetUnitName(liqui[0].UnitOfConcentration);
+                    entry.CompoundName1 = compounds[0].CompoundName;
+                    entry.Conc1 = compounds[0].Concentration;
+                    entry.ConcUnit1 = ConcentrationUnitUtilities.GetUnitName(compounds[0].UnitOfConcentration);
 
-                        entry.CompoundName2 = liqui[1].CompoundName;
-                        entry.Conc2 = liqui[1].Concentration;
-                        entry.ConcUnit2 = ConcentrationUnitUtilities.GetUnitName(liqui[1].UnitOfConcentration);
+                    entry.CompoundName2 = compounds[1].CompoundName;
+                    entry.Conc2 = compounds[1].Concentration;
+                    entry.ConcUnit2 = ConcentrationUnitUtilities.GetUnitName(compounds[1].UnitOfConcentration);
 
-                        entry.CompoundName3 = liqui[2].CompoundName;
-                        entry.Conc3 = liqui[2].Concentration;
-                        entry.ConcUnit3 = ConcentrationUnitUtilities.GetUnitName(liqui[2].UnitOfConcentration);
+                    entry.CompoundName3 = compounds[2].CompoundName;
+                    entry.Conc3 = compounds[2].Concentration;
+                    entry.ConcUnit3 = ConcentrationUnitUtilities.GetUnitName(compounds[2].UnitOfConcentration);
                 }
                 
                 entryList.Add(entry);
