@@ -25,7 +25,7 @@ namespace Robo2DB
                  RoiIndex = roiIndex,
                  AnalysisCursorLeft = (int)roiResult.X1,
                  AnalysisCursorRight = (int)roiResult.X2,
-                 Area = (double)roiResult.Area,
+                 Area = roiResult.Area,
                  Minimum = roiResult.Minimum,
                  PosMinimum = roiResult.PosMinimum,
                  Maximum = roiResult.Maximum,

@@ -137,7 +137,7 @@ namespace Robo2DB
                 record.LeakHoldingVoltage = 0;
 
                 record.LeakSweeps = 0;
-                record.LeakType = (int)0;
+                record.LeakType = 0;
                 record.LeakSubtractionOn = false;
             }
             else
