@@ -373,11 +373,11 @@ namespace Robo2DB
     }
 
 
-    public void AddAppliedCompoundsToDatabase(AppliedCompoundsTable pt)
+    public void AddAppliedCompoundsToDatabase(AppliedCompoundsTable ct)
     {
-      roboDBTam.AppliedCompoundsTableAdapter.Insert(pt.RecordingID, pt.PlateGuid, pt.PlateID, pt.WellID, pt.WellRecordingID, pt.Valve, pt.ValveTimestamp, pt.GilsonSlot, pt.GilsonRackName,
-                                                    pt.GilsonTube, pt.GilsonTimestamp, pt.LiquidConfiguration, pt.BufferName, pt.CompoundName1, pt.Conc1, pt.ConcUnit1, pt.CompoundName2, pt.Conc2, pt.ConcUnit2,
-                                                    pt.CompoundName3, pt.Conc3, pt.ConcUnit3, pt.CompoundName4, pt.Conc4, pt.ConcUnit4, pt.CompoundName5, pt.Conc5, pt.ConcUnit5,
+      roboDBTam.AppliedCompoundsTableAdapter.Insert(ct.RecordingID, ct.PlateGuid, ct.PlateID, ct.WellID, ct.WellRecordingID, ct.Valve, ct.ValveTimestamp, ct.GilsonSlot, ct.GilsonRackName,
+                                                    ct.GilsonTube, ct.GilsonTimestamp, ct.LiquidConfiguration, ct.BufferName, ct.CompoundName1, ct.Conc1, ct.ConcUnit1, ct.CompoundName2, ct.Conc2, ct.ConcUnit2,
+                                                    ct.CompoundName3, ct.Conc3, ct.ConcUnit3, ct.CompoundName4, ct.Conc4, ct.ConcUnit4, ct.CompoundName5, ct.Conc5, ct.ConcUnit5,
                                                     "", -1, "", -1, "", -1);
       roboDBTam.AppliedCompoundsTableAdapter.Update(roboDBDataset);
     }
