@@ -11,7 +11,7 @@ using Xunit;
 namespace Robo2DB.Tests
 {
   /// <summary>
-  /// The rules, branches and error paths that the jobs rest on.
+  /// The rules, branches and error paths that those uses rest on.
   /// </summary>
   public class RuleTests
   {
@@ -116,7 +116,7 @@ namespace Robo2DB.Tests
       PropRecordingInfo recording = TestDatabase.Recording();
       recording.LiquidHandlingInfos.Entries.Add(new LiquidHandlingInfo { GilsonSlot = 0, GilsonTube = 4, Timestamp = DateTime.Today });
 
-      AppliedCompoundsTable valve = new AppliedCompoundsTable(recording, JobTests.Valves().Valves[0], 0, 0, null, TestDatabase.Guid1, "P1", "GABA dose");
+      AppliedCompoundsTable valve = new AppliedCompoundsTable(recording, UsageTests.Valves().Valves[0], 0, 0, null, TestDatabase.Guid1, "P1", "GABA dose");
       Assert.Equal((2, new DateTime(2026, 12, 2, 10, 0, 30), LiquidHandlingInfos.INVALID_SLOT_ID, "Picrotoxin", "mM"),
                    (valve.Valve, valve.ValveTimestamp, valve.GilsonSlot, valve.CompoundName2, valve.ConcUnit2));
 
@@ -140,7 +140,7 @@ namespace Robo2DB.Tests
     [Fact]
     public void CreateAnalysisROIData_FromAppliedCompoundsTakesClampCurrentFromConc1()
     {
-      AppliedCompoundsTable compounds = AppliedCompoundsTable.GetAppliedCompoundsEntries(TestDatabase.Recording(), JobTests.Valves(), null, TestDatabase.Guid1, "P1")[0];
+      AppliedCompoundsTable compounds = AppliedCompoundsTable.GetAppliedCompoundsEntries(TestDatabase.Recording(), UsageTests.Valves(), null, TestDatabase.Guid1, "P1")[0];
 
       AnalysisROIsTable roi = AnalysisROIsTable.CreateAnalysisROIData(compounds, new ROIresult { X1 = 120.7, X2 = 480.2, Area = -2.5f, Minimum = -7 }, 3);
 

@@ -10,9 +10,9 @@ using Xunit;
 namespace Robo2DB.Tests
 {
   /// <summary>
-  /// One test a job, each through Robo2DBManager as the program joins it, on a database made from the template.
+  /// One test for each use the library offers, each through Robo2DBManager as the program joins it, on a database made from the template.
   /// </summary>
-  public class JobTests
+  public class UsageTests
   {
     internal static ValveCompoundConfiguration Valves()
     {
